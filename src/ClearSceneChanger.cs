@@ -1,0 +1,29 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+/// <summary>
+/// Loads a scene on any left click; the fade overlay field is never read here.
+/// </summary>
+public class ClearSceneChanger : MonoBehaviour
+{
+    /// <summary>
+    /// Declared but never assigned or used in this class.
+    /// </summary>
+    FadeOut alpha;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+       
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (Input.GetMouseButtonDown(0))
+        {
+            SceneManager.LoadScene("");
+        }
+    }
+}
