@@ -11,6 +11,7 @@ public class MapUnit_Kari : MonoBehaviour
     public GameObject destructable;
     public GameObject window;
     public GameObject mirror;
+    public GameObject target;
 
     // Start is called before the first frame update
     void Start()
@@ -42,7 +43,6 @@ public class MapUnit_Kari : MonoBehaviour
 
         var pattern = codeToPattern[unitCode];
 
-        // No case covers TARGET, so a target code leaves prefab null and Instantiate then throws.
         switch (pattern.type)
         {
             case UNIT_TYPE.WALL:
@@ -56,6 +56,9 @@ public class MapUnit_Kari : MonoBehaviour
                 break;
             case UNIT_TYPE.MIRROR:
                 prefab = mirror;
+                break;
+            case UNIT_TYPE.TARGET:
+                prefab = target;
                 break;
         }
 

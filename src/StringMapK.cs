@@ -2,8 +2,11 @@ using System.Collections.Generic;
 using UnityEngine;
 using static MapDataManager;
 
+// マップ文字列からユニットコードへの変換表と仮マップ
+// key : マップ上の文字
+// value : 対応するユニットコード
 /// <summary>
-/// Standalone copy of StringMap's character table and kariMap, used by CreateMapManagerK.
+/// Standalone copy of StringMap's character table, with its own kariMap, used by CreateMapManagerK.
 /// </summary>
 public class StringMapK
 {
@@ -28,14 +31,18 @@ public class StringMapK
     };
 
     public readonly Dictionary<char, GameObject> charToGameObject = new Dictionary<char, GameObject>();
-    public static readonly string[] kariMap =
+    /// <summary>
+    /// Seven rows of eleven characters each, every character a charToCode key; the border is walls
+    /// except the '6', '9' and 'A' cells, so equal row lengths keep the grid rectangular.
+    /// </summary>
+    public static readonly string[] kariMap = new string[]
     {
-        "11C11111611" ,
-        "11070000009" ,
-        "10000000001" ,
-        "18800200771" ,
-        "17000000081" ,
-        "10000000001" ,
-        "11151111111"
+        "11161116111",
+        "10000000001",
+        "10707000809",
+        "10070020701",
+        "A0008207801",
+        "10800000701",
+        "11111111111",
     };
 }
