@@ -11,8 +11,9 @@ using UnityEngine.SceneManagement;
 namespace UnityEngine
 {
     /// <summary>
-    /// Runs frames as Unity does: Start once before an object's first Update, Update, coroutine
-    /// steps, then the removals and the scene load asked for during the frame.
+    /// Runs frames as Unity does: Start once before an object's first Update (those made during
+    /// Start are started too), Update, coroutine steps, then the removals and the scene load asked
+    /// for during the frame.
     /// </summary>
     public static class Host
     {
@@ -26,10 +27,14 @@ namespace UnityEngine
         {
             LoadScene();
             Time.time = frame++ * Time.deltaTime;
-            foreach (var behaviour in Behaviours().Where(b => !b.started).ToList())
+            List<MonoBehaviour> starting;
+            while ((starting = Behaviours().Where(b => !b.started).ToList()).Count > 0)
             {
-                behaviour.started = true;
-                Call(behaviour, "Start");
+                foreach (var behaviour in starting)
+                {
+                    behaviour.started = true;
+                    Call(behaviour, "Start");
+                }
             }
             var routines = coroutines.ToList();
             foreach (var behaviour in Behaviours().Where(b => b.started).ToList())
