@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
-/// Loads a scene on any left click; the fade overlay field is never read here.
+/// Loads the scene named "Title" on any left click; the fade overlay field is never read here.
 /// </summary>
 public class ClearSceneChanger : MonoBehaviour
 {
@@ -23,7 +23,7 @@ public class ClearSceneChanger : MonoBehaviour
     {
         if (Input.GetMouseButtonDown(0))
         {
-            SceneManager.LoadScene("");
+            SceneManager.LoadScene("Title");
         }
     }
 }

@@ -34,6 +34,7 @@ public class FadeOut : MonoBehaviour
         {
             // Each click restarts the fade from this small value.
             alpha = 0.005f * fadeOut;
+            alphaSlot = 0f;
             isFadeStart = true;
         }
 

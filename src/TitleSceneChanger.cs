@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 
 /// <summary>
-/// Loads a scene on any left click; the fade overlay field is never read here.
+/// Loads the scene named "GameScene" on any left click; the fade overlay field is never read here.
 /// </summary>
 public class TitleSceneChanger : MonoBehaviour
 {
@@ -24,7 +24,7 @@ public class TitleSceneChanger : MonoBehaviour
     {
         if (Input.GetMouseButtonDown(0))
         {
-            SceneManager.LoadScene("");
+            SceneManager.LoadScene("GameScene");
         }
     }
 }

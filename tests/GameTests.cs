@@ -153,6 +153,17 @@ public class GameTests
         Load("Clear");
         Click(0, 0);
         Assert.Equal("Title", SceneManager.GetActiveScene().name);
+        Object.Destroy(Object.FindObjectOfType<TitleToMain>().gameObject);
+        new GameObject("TitleSceneChanger").AddComponent<TitleSceneChanger>();
+        Host.RunFrame();
+        Click(0, 0);
+        Assert.Equal("GameScene", SceneManager.GetActiveScene().name);
+        Load("Clear");
+        Object.Destroy(Object.FindObjectOfType<ClearToTitle>().gameObject);
+        new GameObject("ClearSceneChanger").AddComponent<ClearSceneChanger>();
+        Host.RunFrame();
+        Click(0, 0);
+        Assert.Equal("Title", SceneManager.GetActiveScene().name);
     }
 
     [Fact]
