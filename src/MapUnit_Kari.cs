@@ -80,7 +80,7 @@ public class MapUnit_Kari : MonoBehaviour
         }
 
 
-        var unit = Instantiate(prefab, pos, rotation, parent);
+        Instantiate(prefab, pos, rotation, parent);
     }
 
 }
