@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds no members and is not referenced by the shown code.
+/// Holds no members and is not referenced by the other scripts.
 /// </summary>
 public class NumberUnit
 {

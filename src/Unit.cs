@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Stores a grid position; it is not referenced by the shown code.
+/// Stores a grid position; it is not referenced by the other scripts.
 /// </summary>
 public class Unit : MonoBehaviour
 {
